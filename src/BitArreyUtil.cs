@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// Bit positions count from the top down: position 0 is 0x80 of byte 0, so higher positions hold
+/// lower bits of a number.
+/// </summary>
+public static class BitArreyUtil
+{
+	private static readonly byte[] theBitTableP = new byte[] { 0x01, 0x02, 0x04, 0x08, 0x10, 0x20, 0x40, 0x80 };
+	private static readonly byte[] theBitTableN = new byte[] { 0xfe, 0xfd, 0xfb, 0xf7, 0xef, 0xdf, 0xbf, 0x7f };
+
+	public static void SetBit( byte[] theByteArrey, int thePosition, bool theValue )
+	{
+		//== 引数のビットアレイのビット位置を0か1にセットする ==//
+		int theIndex = thePosition / 8;
+		int theSubpos = thePosition % 8;
+		// Positions past the end of the array are ignored on set and read back as false.
+		if ( theIndex < theByteArrey.Length ) {
+			if ( theValue ) {
+				theByteArrey[theIndex] |= theBitTableP[theSubpos];
+			}
+			else {
+				theByteArrey[theIndex] &= theBitTableN[theSubpos];
+			}
+		}
+	}
+
+
+	public static bool GetBit( byte[] theByteArrey, int thePosition )
+	{
+		//== 引数のビットアレイのビット位置の0か1チェックを返す ==//
+		bool isSet = false;
+		int theIndex = thePosition / 8;
+		int theSubpos = thePosition % 8;
+		if ( theIndex < theByteArrey.Length ) {
+			isSet = ( 0 < ( theByteArrey[theIndex] & theBitTableP[theSubpos] ) );
+		}
+		return isSet;
+	}
+
+
+	public static void SetInt( byte[] theByteArrey, int thePosition, int theLength, int theValue )
+	{
+		//== 引数のビットアレイのビット位置から指定したビット長の数値を作成 ==//
+		int theSubpos = thePosition + theLength - 1;
+		int tmp = theValue;
+		for ( int i = 0; i < theLength; i++ ) {
+			SetBit( theByteArrey, ( theSubpos - i ), ( 0 < tmp % 2 ) );
+			tmp /= 2;
+		}
+	}
+
+
+	public static int GetInt( byte[] theByteArrey, int thePosition, int theLength )
+	{
+		//== 引数のビットアレイのビット位置から指定したビット長の数値を取得を返す ==//
+		int thePow = 0;
+		for ( int i = 0; i < theLength; i++ ) {
+			thePow *= 2;
+			if ( GetBit( theByteArrey, thePosition + i ) ) {
+				thePow++;
+			}
+		}
+		return thePow;
+	}
+}

@@ -21,7 +21,7 @@ public class TurnDisplayController : MonoBehaviour {
 		for (int i = 1; i < 7; ++i) {
 			// Copies share the template's sprite until GameStart resets every orb.
 			GameObject theTarget = Object.Instantiate(theOrb);
-			theTarget.name = "TurnOrb" + i;
+			theTarget.name = "TurnOrb" + (i + 1);
 			Transform itsTransform = theTarget.transform;
 			itsTransform.parent = theTransform;
 			// One unit down per turn, matching the per-turn timer rows.

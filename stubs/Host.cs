@@ -90,7 +90,7 @@ namespace UnityEngine
 				return;
 			}
 			foreach ( MonoBehaviour theScript in theObject.GetComponentsInChildren<MonoBehaviour>() ) {
-				if ( !theScript.isAwoken && theScript.gameObject.activeInHierarchy ) {
+				if ( !theScript.isAwoken ) {
 					theScript.isAwoken = true;
 					Call( theScript, "Awake" );
 				}

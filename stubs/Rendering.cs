@@ -4,8 +4,7 @@ namespace UnityEngine
 {
 	public enum SpriteMeshType
 	{
-		FullRect,
-		Tight
+		FullRect
 	}
 
 

@@ -9,6 +9,13 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scene
 {
+	// The swatch colours, the same as the cells' colours in GameCellAction.
+	static readonly Color[] itsSwatchColors = {
+		new Color( 0.9f, 0.0f, 0.0f ), new Color( 0.2f, 0.7f, 0.0f ), new Color( 0.25f, 0.5f, 1.0f ),
+		new Color( 0.0f, 0.7f, 0.7f ), new Color( 0.8f, 0.0f, 0.8f ), new Color( 0.8f, 0.6f, 0.0f ),
+		new Color( 0.7f, 0.7f, 0.7f ),
+	};
+
 	public static void Build()
 	{
 		Host.Reset();
@@ -69,7 +76,7 @@ public static class Scene
 		GameObject theColorGroup = Make( "ColorSetGroup", theSettingContent );
 		for ( int i = 0; i < 7; i++ ) {
 			GameObject theCell = Make( "Cell" + i, theColorGroup );
-			theCell.AddComponent<Image>();
+			theCell.AddComponent<Image>().color = itsSwatchColors[i];
 			Make( "Overlay", theCell ).AddComponent<Image>();
 			GameObject theSelector = Make( "Selector", theCell );
 			theSelector.AddComponent<Image>();

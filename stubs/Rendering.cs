@@ -8,29 +8,22 @@ namespace UnityEngine
 	}
 
 
-	// Blank: the art is a placeholder of the right size.
+	// Blank: the art is a placeholder, and nothing reads its pixels or its size.
 	public class Texture2D : Object
 	{
-		public int width { get; }
-		public int height { get; }
-
 		public Texture2D( int width, int height )
 		{
-			this.width = width;
-			this.height = height;
 		}
 	}
 
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
-		public Vector4 border { get; private set; }
 
 		public static Sprite Create( Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType, Vector4 border = default )
 		{
-			return new Sprite { texture = texture, rect = rect, border = border };
+			return new Sprite { rect = rect };
 		}
 	}
 

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -58,7 +57,7 @@ public class AudioVolumeManagerTests
 	[Fact]
 	public void PositionSetsTheVolumeOnItsLogScaleAndIsClamped()
 	{
-		PlayerPrefs.path = Path.GetTempFileName();
+		Player.FirstStart();
 		AudioVolumeManager theManager = NewManager( 500 );
 		Assert.Equal( 500, theManager.RefVolumePosition() );
 		Assert.Equal( 0.0905f, AudioListener.volume, 3 );
@@ -73,7 +72,7 @@ public class AudioVolumeManagerTests
 	[Fact]
 	public void TheSavedPositionIsReadBackAndClamped()
 	{
-		PlayerPrefs.path = Path.GetTempFileName();
+		Player.FirstStart();
 		AudioVolumeManager theManager = NewManager( 500 );
 		theManager.SetVolumePosition( 250 );
 		theManager.SavePrefs();

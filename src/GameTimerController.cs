@@ -182,8 +182,8 @@ public class GameTimerController : MonoBehaviour {
 			// is 80 and the score is 800.
 			float theTime = (itsStartTime + 50.0f - Time.time) * 2.0f;
 			// Rounding up keeps the score above zero until time has truly run out, so the loop
-			// ends only when it reaches 0 or below.
-			itsShortScore[itsTurn] = Mathf.CeilToInt(theTime * 10.0f);
+			// ends only when it reaches 0; a long frame past the limit still reads 0, not below.
+			itsShortScore[itsTurn] = Mathf.Max(0, Mathf.CeilToInt(theTime * 10.0f));
 			// The gauge height scales with time: 100 gives 7.5, the full height.
 			itsShortPosition.y = theTime * 0.075f;
 			itsShortDisp.localPosition = itsShortPosition;
@@ -195,7 +195,7 @@ public class GameTimerController : MonoBehaviour {
 				itsLongNumber.SetValue(itsLongScore);
 			}
 		}
-		// Clamps a negative last reading so the total never loses points.
+		// The last reading is 0, so the lowest score and the total never go below 0.
 		itsShortScore[itsTurn] = 0;
 		AudioClipPlayer.PlayOut();
 		itsTimerFlag = false;

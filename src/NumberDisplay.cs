@@ -40,7 +40,7 @@ public class NumberDisplay : MonoBehaviour {
 			}
 			itsDigitImages = theImages.ToArray();
 		}
-		// The timer's last reading can fall below 0; it shows as 0.0.
+		// A value below 0 shows as 0.0.
 		int theRest = (theValue < 0) ? 0 : theValue;
 		for (int i = itsDigitImages.Length - 1; 0 <= i; --i) {
 			// Leading zeros are hidden, but the digit before the dot always shows.

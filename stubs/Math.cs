@@ -16,6 +16,11 @@ namespace UnityEngine
 			return Math.Clamp( value, 0f, 1f );
 		}
 
+		public static int Max( int a, int b )
+		{
+			return Math.Max( a, b );
+		}
+
 		public static float Log( float f, float p )
 		{
 			return (float)Math.Log( f, p );

@@ -40,8 +40,7 @@ public class NumberDisplay : MonoBehaviour {
 			}
 			itsDigitImages = theImages.ToArray();
 		}
-		// A value below 0 shows as 0.0.
-		int theRest = (theValue < 0) ? 0 : theValue;
+		int theRest = theValue;
 		for (int i = itsDigitImages.Length - 1; 0 <= i; --i) {
 			// Leading zeros are hidden, but the digit before the dot always shows.
 			itsDigitImages[i].enabled = (0 < theRest || itsDigitImages.Length - 2 <= i);

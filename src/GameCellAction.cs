@@ -126,7 +126,7 @@ public class GameCellAction : MonoBehaviour {
 			AudioClipPlayer.PlayHit();
 			itsSpriteRenderer.color = itsColorSet[itsAssignmentType];
 			itsMatchFlag = true;
-			// Throws if no delegate was registered through SetSellHitDelegate.
+			// Throws if no delegate was registered through SetCellHitDelegate.
 			itsCellHitSignal();
 		}
 	}
@@ -157,7 +157,7 @@ public class GameCellAction : MonoBehaviour {
 	}
 
 	//! クリック時のコールバック
-	public static void SetSellHitDelegate(System.Action theDelegate) {
+	public static void SetCellHitDelegate(System.Action theDelegate) {
 		itsCellHitSignal = theDelegate;
 	}
 

@@ -56,7 +56,7 @@ public class GameFieldController : MonoBehaviour {
 		}
 		// Cell 99 is the only type-3 cell, so it is the target.
 		itsTargetCell = itsGameCell[99].RefCellAction();
-		GameCellAction.SetSellHitDelegate(CellHit);
+		GameCellAction.SetCellHitDelegate(CellHit);
 		itsGameTimer.SetTimeOutDelegate(TimeOut);
 	}
 

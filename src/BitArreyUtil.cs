@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public static class BitArreyUtil
 {
-	private static readonly byte[] theBitTableP = new byte[] { 0x80, 0x40, 0x20, 0x10, 0x08, 0x04, 0x02, 0x01 };
-	private static readonly byte[] theBitTableN = new byte[] { 0x7f, 0xbf, 0xdf, 0xef, 0xf7, 0xfb, 0xfd, 0xfe };
+	private static readonly byte[] itsBitTableP = new byte[] { 0x80, 0x40, 0x20, 0x10, 0x08, 0x04, 0x02, 0x01 };
+	private static readonly byte[] itsBitTableN = new byte[] { 0x7f, 0xbf, 0xdf, 0xef, 0xf7, 0xfb, 0xfd, 0xfe };
 
 	public static void SetBit( byte[] theByteArrey, int thePosition, bool theValue )
 	{
@@ -17,10 +17,10 @@ public static class BitArreyUtil
 		// Positions past the end of the array are ignored on set and read back as false.
 		if ( theIndex < theByteArrey.Length ) {
 			if ( theValue ) {
-				theByteArrey[theIndex] |= theBitTableP[theSubpos];
+				theByteArrey[theIndex] |= itsBitTableP[theSubpos];
 			}
 			else {
-				theByteArrey[theIndex] &= theBitTableN[theSubpos];
+				theByteArrey[theIndex] &= itsBitTableN[theSubpos];
 			}
 		}
 	}
@@ -33,7 +33,7 @@ public static class BitArreyUtil
 		int theIndex = thePosition / 8;
 		int theSubpos = thePosition % 8;
 		if ( theIndex < theByteArrey.Length ) {
-			isSet = ( 0 < ( theByteArrey[theIndex] & theBitTableP[theSubpos] ) );
+			isSet = ( 0 < ( theByteArrey[theIndex] & itsBitTableP[theSubpos] ) );
 		}
 		return isSet;
 	}

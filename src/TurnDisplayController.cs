@@ -22,10 +22,10 @@ public class TurnDisplayController : MonoBehaviour {
 			// Copies share the template's sprite until GameStart resets every orb.
 			GameObject theTarget = Object.Instantiate(theOrb);
 			theTarget.name = "TurnOrb" + (i + 1);
-			Transform itsTransform = theTarget.transform;
-			itsTransform.parent = theTransform;
+			Transform theTargetTransform = theTarget.transform;
+			theTargetTransform.parent = theTransform;
 			// One unit down per turn, matching the per-turn timer rows.
-			itsTransform.localPosition = new Vector3(0.0f, -i, 0.0f);
+			theTargetTransform.localPosition = new Vector3(0.0f, -i, 0.0f);
 			itsRenderer[i] = theTarget.GetComponent<SpriteRenderer>();
 		}
 	}

@@ -43,10 +43,9 @@ public static class BitArreyUtil
 	{
 		//== 引数のビットアレイのビット位置から指定したビット長の数値を作成 ==//
 		int theSubpos = thePosition + theLength - 1;
-		int tmp = theValue;
 		for ( int i = 0; i < theLength; i++ ) {
-			SetBit( theByteArrey, ( theSubpos - i ), ( 0 < tmp % 2 ) );
-			tmp /= 2;
+			SetBit( theByteArrey, ( theSubpos - i ), ( 0 < theValue % 2 ) );
+			theValue /= 2;
 		}
 	}
 

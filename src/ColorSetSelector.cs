@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Keeps which three of the seven piece colours are chosen and stores them as one bit per colour,
-/// colour 0 in the highest of the seven low bits.
+/// colour 0 in the lowest bit, so 0x07 means colours 0 to 2.
 /// </summary>
 public class ColorSetSelector : MonoBehaviour
 {

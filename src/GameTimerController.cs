@@ -195,8 +195,6 @@ public class GameTimerController : MonoBehaviour {
 				itsLongNumber.SetValue(itsLongScore);
 			}
 		}
-		// The last reading is 0, so the lowest score and the total never go below 0.
-		itsShortScore[itsTurn] = 0;
 		AudioClipPlayer.PlayOut();
 		itsTimerFlag = false;
 		StartCoroutine("ReturnSequence");
